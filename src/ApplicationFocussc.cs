@@ -16,17 +16,17 @@ public class ApplicationFocussc : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Starts the away timer when bpause is true and the share achievement is not cleared; the next
-	/// false call awards it only if at least five seconds were counted and GameManager.bShare is
-	/// set.
+	/// Starts the away timer when focus is lost and the share achievement is not cleared; when focus
+	/// returns it awards it only if at least five seconds were counted and GameManager.bShare is
+	/// set, then clears bShare and the timer.
 	/// </summary>
-	void OnApplicationFocus( bool bpause )
+	void OnApplicationFocus( bool bFocus )
 	{
 		int Clear = GameObject.Find ("Player").GetComponent<Playersc> ().m_UserData.m_nAchievClear [(int)AchievSchemeNum.SHARE];
-		if (bpause && Clear==0) {
+		if (!bFocus && Clear==0) {
 			m_bPause = true;
 			StartCoroutine ("ShareTimeCheck",1f);
-		} else {
+		} else if (bFocus) {
 			if (m_bPause) {
 				m_bPause = false;
 				if (m_fShareTime >= 5f && Clear == 0 && GameObject.Find ("GameMgr").GetComponent<GameManager> ().bShare) {
@@ -36,11 +36,11 @@ public class ApplicationFocussc : MonoBehaviour {
 					GameObject.Find ("Player").GetComponent<Playersc> ().Save ();
 				}
 			}
+			// A share request only counts for the absence that follows it.
+			GameObject.Find("GameMgr").GetComponent<GameManager>().bShare = false;
+			StopCoroutine ("ShareTimeCheck");
+			m_fShareTime = 0;
 		}
-		// bShare and the timer are reset on every focus change, so a share request only counts for
-		// the very next cycle.
-		GameObject.Find("GameMgr").GetComponent<GameManager>().bShare = false;
-		m_fShareTime = 0;
 	}
 
 	/// <summary>

@@ -53,6 +53,7 @@ public class Audiosc : MonoBehaviour {
 
 	public void DelayTimeMultiPlaySound(int[] nClipIndex, float fTime)
 	{
+		StartCoroutine (DelayMultiPlay(nClipIndex, fTime));
 	}
 
 	//Stop Func
@@ -76,15 +77,15 @@ public class Audiosc : MonoBehaviour {
 	//Delay
 	IEnumerator DelaySingePlay(int nClipIndex, float fTime)
 	{
-		m_Audio.PlayOneShot (m_listClip [nClipIndex]);
+		yield return new WaitForSeconds(fTime);
 
-		yield return null;
+		m_Audio.PlayOneShot (m_listClip [nClipIndex]);
 	}
 
 	IEnumerator DelayMultiPlay(int[] nClipIndex, float fTime)
 	{
 		// m_nIndex is the field, so the position carries over between the chained restarts.
-		if (nClipIndex.Length < m_nIndex ) {
+		if (nClipIndex.Length <= m_nIndex ) {
 			m_nIndex = 0;
 			yield return null;
 		}else{

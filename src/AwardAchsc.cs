@@ -124,6 +124,8 @@ public class AwardAchsc : MonoBehaviour {
 
     public void OnClick()
     {
+        // A click closes the card as the back key does, which pops its BackKey entry.
+        GameObject.Find("BackKey").GetComponent<BackKey>().RemoveObj();
         GameObject.Find("GameMgr").GetComponent<GameManager>().CheckAchievebment();
     }
 }

@@ -81,7 +81,7 @@ public class CircleUpdate : MonoBehaviour {
                 m_eColorType = COLOR_TYPE.CT_BLUE;
             }
             //시간 기본 모드
-            else if(m_TimeUpdate.m_eTimeMode == TIME_MODE.TM_DEFAULT)
+            else if(m_TimeUpdate.m_eTimeMode == TIME_MODE.TM_NONE)
             {
                 m_eColorType = COLOR_TYPE.CT_WHITE;
             }

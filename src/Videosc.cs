@@ -30,13 +30,14 @@ public class Videosc : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// 1 is review, 2 is share, 3 is ranking. Only 3 turns on blinking. Mode 1 leaves functionName
-	/// as it was last assigned.
+	/// 1 is review, 2 is share, 3 is ranking; each points the button's message at its own function.
+	/// Only 3 turns on blinking.
 	/// </summary>
 	public void SetResult(int nType) {
 		switch(nType) {
 			case 1:
 			m_bChange = false;
+			m_Message.functionName = "Review";
 			m_LeaderBoardSprite.enabled = false;
 			m_ReviewSprite.enabled = true;
 			m_ShareSprite.enabled = false;
