@@ -233,7 +233,7 @@ namespace UnityEngine
 	/// <summary>Keeps its values in a file in persistentDataPath, read when that path is first used.</summary>
 	public static class PlayerPrefs
 	{
-		static string s_strFile;
+		internal static string s_strFile;
 		static Dictionary<string, string> s_dicValue;
 
 		static Dictionary<string, string> Values()
@@ -302,6 +302,7 @@ namespace UnityEngine
 			m_nFrame = 0;
 			m_bQuit = false;
 			m_strNextLevel = null;
+			PlayerPrefs.s_strFile = null;
 			Application.loadedLevelName = "";
 		}
 
