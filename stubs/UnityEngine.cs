@@ -137,7 +137,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float f) { return new Vector3(a.x * f, a.y * f, a.z * f); }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0}, {2:0.0})", x, y, z); }
 	}
 
 	/// <summary>Holds Euler angles only: the game sets rotations, it never combines them.</summary>
@@ -218,9 +217,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool isPlaying;
-		public void Play() { isPlaying = true; Engine.Print(string.Format("sound {0}: plays {1} (volume {2})", name, clip == null ? "nothing" : clip.name, volume)); }
-		public void Stop() { isPlaying = false; Engine.Print(string.Format("sound {0}: stops", name)); }
+		public void Play() { Engine.Print(string.Format("sound {0}: plays {1} (volume {2})", name, clip == null ? "nothing" : clip.name, volume)); }
+		public void Stop() { Engine.Print(string.Format("sound {0}: stops", name)); }
 		public void PlayOneShot(AudioClip clip) { Engine.Print(string.Format("sound {0}: one shot {1} (volume {2})", name, clip.name, volume)); }
 	}
 
@@ -387,14 +385,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the method of that name, private ones too; an exception is printed, as Unity logs it.</summary>
-		public static bool Send(MonoBehaviour mb, string methodName, object value)
+		internal static void Send(MonoBehaviour mb, string methodName, object value)
 		{
 			MethodInfo m = Method(mb.GetType(), methodName);
-			if (m == null) return false;
+			if (m == null) return;
 			ParameterInfo[] ps = m.GetParameters();
 			try { m.Invoke(mb, ps.Length == 0 ? null : new[] { Convert(value, ps[0].ParameterType) }); }
 			catch (TargetInvocationException e) { Print("Exception: " + e.InnerException); }
-			return true;
 		}
 
 		internal static void Wake(MonoBehaviour mb)

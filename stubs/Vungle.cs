@@ -5,7 +5,6 @@ using UnityEngine;
 
 public class AdFinishedEventArgs
 {
-	public bool IsCompletedView;
 }
 
 public static class VungleManager
@@ -26,6 +25,6 @@ public static class Vungle
 	public static void playAd(bool incentivized, string user, int orientation)
 	{
 		Debug.Log("ads: video ad plays to its end");
-		VungleManager.AdFinished(new AdFinishedEventArgs { IsCompletedView = true });
+		VungleManager.AdFinished(new AdFinishedEventArgs());
 	}
 }
