@@ -114,10 +114,10 @@ public class Host
 		GameObject card = GameObject.Find("Achievenment");
 		if (card != null)
 			screen.Append("card: " + card.GetComponent<UISprite>().spriteName + "\n");
-		GameObject gameMgr = GameObject.Find("GameMgr");
+		GameObject gameMgr = GameObject.Find("GameMgr"), buttonMgr = GameObject.Find("ButtonMgr");
 		if (gameMgr != null)
 			screen.AppendFormat("sound: music {0}, button {1}, effects {2}\n", gameMgr.GetComponent<AudioSource>().volume,
-				GameObject.Find("ButtonMgr").GetComponent<ButtonClicked>().m_ButtonNormalSprite.normalSprite, GameObject.Find("ButtonMgr").GetComponent<AudioSource>().volume);
+				buttonMgr.GetComponent<ButtonClicked>().m_ButtonNormalSprite.normalSprite, buttonMgr.GetComponent<AudioSource>().volume);
 		foreach (string line in Engine.m_listOutput)
 			screen.Append("> " + line.Replace("\n", "\n> ") + "\n");
 		Engine.m_listOutput.Clear();

@@ -323,7 +323,7 @@ namespace UnityEngine
 			Time.deltaTime = Time.timeScale / 60f;
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour mb in Behaviours().Where(b => !b.m_bStarted).ToList())
-				if (Live(mb) && !mb.m_bStarted) { mb.m_bStarted = true; Send(mb, "Start", null); }
+				if (Live(mb)) { mb.m_bStarted = true; Send(mb, "Start", null); }
 			foreach (MonoBehaviour mb in Behaviours().ToList())
 				if (Live(mb) && mb.m_bStarted) Send(mb, "Update", null);
 			foreach (Routine r in m_listInvoke.Where(r => r.m_fWake <= Time.time).ToList())
