@@ -280,7 +280,7 @@ namespace UnityEngine
 		internal static bool m_bLoading;
 		internal static string m_strNextLevel;
 		public static bool m_bQuit;
-		public static int m_nFrame;
+		internal static int m_nFrame;
 		public static readonly List<string> m_listOutput = new List<string>();
 		/// <summary>The scene builders, by level name.</summary>
 		public static readonly Dictionary<string, Action> m_dicScene = new Dictionary<string, Action>();
@@ -397,7 +397,7 @@ namespace UnityEngine
 		internal static void Wake(MonoBehaviour mb)
 		{
 			if (!mb.m_bAwoken) { mb.m_bAwoken = true; Send(mb, "Awake", null); }
-			if (mb && mb.enabled && mb.gameObject.activeInHierarchy) Send(mb, "OnEnable", null);
+			if (Live(mb)) Send(mb, "OnEnable", null);
 		}
 
 		/// <summary>Activation wakes the behaviours below; deactivation ends their coroutines.</summary>
