@@ -93,7 +93,7 @@ public class Host
 			Engine.Frame();
 	}
 
-	/// <summary>The level, the shown panels, every shown label, the ring, the card and what was printed.</summary>
+	/// <summary>The level, the shown panels, every shown label, the ring, the result sprite, the card and what was printed.</summary>
 	public string Screen()
 	{
 		StringBuilder screen = new StringBuilder("== " + Application.loadedLevelName + " ==\n");
@@ -111,6 +111,13 @@ public class Host
 		GameObject ring = GameObject.Find("Circle");
 		if (ring != null)
 			screen.AppendFormat(CultureInfo.InvariantCulture, "ring: fill {0:0.00}, colour {1}\n", ring.GetComponent<UISprite>().fillAmount, ring.GetComponent<UISprite>().color);
+		GameObject result = GameObject.Find("ResultButton");
+		if (result != null)
+		{
+			Videosc videosc = result.GetComponent<Videosc>();
+			UISprite[] sprites = { videosc.m_LeaderBoardSprite, videosc.m_ReviewSprite, videosc.m_ShareSprite };
+			screen.Append("result sprite: " + string.Join(", ", sprites.Where(s => s.enabled).Select(s => s.spriteName)) + "\n");
+		}
 		GameObject card = GameObject.Find("Achievenment");
 		if (card != null)
 			screen.Append("card: " + card.GetComponent<UISprite>().spriteName + "\n");

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System.Linq;
 
 /// <summary>
 /// Runs a round: asks for the number that makes the target with the one shown, grades what the
@@ -101,11 +100,9 @@ public class GameManager : MonoBehaviour
 		m_bPlay = true;
 		m_TimeUpdate.StartCoroutine("countTime", 0.01f);
 
-		if (IsSoundOn())
-		{
-			m_AudioSource.clip = m_StageClip;
-			m_AudioSource.Play();
-		}
+		// SoundOnOff mutes by volume, so the clip is set and played either way.
+		m_AudioSource.clip = m_StageClip;
+		m_AudioSource.Play();
 		NextQuestion();
 	}
 
@@ -207,11 +204,16 @@ public class GameManager : MonoBehaviour
 		for (int i = 0; i < m_arrButtonTween.Length; i++)
 			m_arrButtonTween[i].ButtonTweenStart(i * 0.1f);
 
+		// Videosc starts blinking in OnEnable, so the result is set before the panel shows.
+		int nAllPlayCount = 0;
+		for (int i = 0; i < arrPlayCount.Length; i++)
+			nAllPlayCount += arrPlayCount[i];
+		m_Videosc.SetResult(1 + nAllPlayCount % 3);
+
 		m_ePanelType = PANEL_TYPE.PT_END;
 		m_EndPanel.SetActive(true);
 		m_ScoreLabel.text = m_nTotalSucessCount.ToString();
 		m_EndBackGround.EndAction();
-		m_Videosc.SetResult(1 + arrPlayCount.Sum() % 3);
 
 		Achvsc.CheckAchievenment(m_listClearAchvIndex);
 		CheckAchievebment();
@@ -269,14 +271,9 @@ public class GameManager : MonoBehaviour
 	//=================================================================
 	public void ChangeMainAudio()
 	{
-		if (!IsSoundOn())
-			return;
-
 		m_AudioSource.clip = m_MainClip;
 		m_AudioSource.Play();
 	}
 
 	public void ButtonSound(bool bSound) { m_ButtonAudio.VolumeOnOff(bSound); }
-
-	private bool IsSoundOn() { return GameObject.Find("ButtonMgr").GetComponent<ButtonClicked>().m_bSound; }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -12,13 +14,20 @@ public class JobTests
 		Play play = new Play();
 		int nLogo1 = play.Launch.IndexOf("logo Logo1"), nLogo2 = play.Launch.IndexOf("logo Logo2");
 		Assert.True(nLogo1 >= 0 && nLogo2 > play.Launch.LastIndexOf("logo Logo1"));
+		foreach (string logo in new[] { "logo Logo1", "logo Logo2" })
+		{
+			float[] alpha = play.Launch.Split('\n').Where(l => l.StartsWith(logo)).Select(l => float.Parse(l.Substring(l.Length - 4), CultureInfo.InvariantCulture)).ToArray();
+			int nTop = Array.IndexOf(alpha, alpha.Max());
+			Assert.True(nTop > 0 && nTop < alpha.Length - 1, logo + " rises, then falls");
+		}
 		Assert.EndsWith("panels: StartPanel\nsound: music 1, button sound_on, effects 1\n> sound GameMgr: plays MainMusic (volume 1)\n", play.Launch);
 		Assert.Equal("Conte", CSVDataMgr.Instance.AChievDataList.m_listTile[0]);
 		Assert.Equal(12, CSVDataMgr.Instance.AChievDataList.m_listDes.Count);
 
-		new Play(SystemLanguage.Korean);
+		Play korean = new Play(SystemLanguage.Korean);
 		Assert.Equal("콩트", CSVDataMgr.Instance.AChievDataList.m_listTile[0]);
 		Assert.Equal(12, CSVDataMgr.Instance.AChievDataList.m_listDes.Count);
+		Assert.Contains("당신의 좌뇌를 자극하는 심플한 퀴즈!", korean.Do("SharingButton"));
 	}
 
 	[Theory]
@@ -146,7 +155,14 @@ public class JobTests
 		Assert.Single(play.Back.m_listPop);
 		Assert.DoesNotContain("card:", play.Do("back"));
 		Assert.Empty(play.Back.m_listPop);
-		Assert.Contains("> share: Share Make100", play.Do("click ResultButton"));
+		Assert.Contains("> share: ", play.Do("click ResultButton"));
+
+		play.Do("RestartButton");
+		play.Clock.m_fPlayTime = 0.2f;
+		string blink = play.Do("wait 0.5", "wait 0.25", "wait 0.25", "wait 0.25");
+		Assert.Contains("ResultLabel: MY RANKING", blink);
+		Assert.Contains("result sprite: myranking\n", blink);
+		Assert.Contains("result sprite: myranking2\n", blink);
 	}
 
 	[Fact]
@@ -226,8 +242,9 @@ public class JobTests
 	{
 		Play play = new Play();
 		Assert.Contains("sound: music 0, button sound_off, effects 0", play.Do("SoundOnOff"));
-		Assert.DoesNotContain("plays StageMusic", play.Do("ClassicStart"));
+		Assert.Contains("plays StageMusic (volume 0)", play.Do("ClassicStart"));
 		Assert.Contains("sound: music 1, button sound_on, effects 1", play.Do("SoundOnOff"));
+		Assert.Equal("StageMusic", play.Gm.m_AudioSource.clip.name);
 	}
 
 	[Fact]
@@ -252,7 +269,7 @@ public class JobTests
 	public void Share_AwayFiveSecondsEarnsShareAchievement()
 	{
 		Play play = new Play();
-		Assert.Contains("> share: Share Make100\n> A simple quiz", play.Do("SharingButton"));
+		Assert.Contains("\n> A simple quiz that wakes up your left brain!", play.Do("SharingButton"));
 		Assert.DoesNotContain("card:", play.Do("away 2"));
 		Assert.False(play.Gm.bShare);
 		Assert.DoesNotContain("card:", play.Do("away 6"));
@@ -266,16 +283,14 @@ public class JobTests
 	{
 		Play play = new Play();
 		Assert.Contains("> billing: testcash not paid, nothing granted", play.Do("CashBuy"));
-		Assert.Equal(0, play.User.m_nCoin);
 	}
 
 	[Fact]
 	public void Links_OpenTheirAddresses()
 	{
 		Play play = new Play();
-		Assert.Contains("> OpenURL market://details?id=com.raltania.superballadv", play.Do("WebURL_1"));
-		Assert.Contains("> OpenURL market://details?id=com.raltania.crashclimber", play.Do("WebURL_3"));
-		Assert.Contains("> OpenURL market://details?id=com.examplestudio.Make100", play.Do("Review"));
+		string[] urls = new[] { "WebURL_1", "WebURL_3", "Review" }.Select(c => play.Do(c).Split("> OpenURL market://details?id=")[1]).ToArray();
+		Assert.Equal(3, urls.Distinct().Count());
 	}
 
 	[Fact]

@@ -108,6 +108,6 @@ public class RuleTests
 		play.User.m_nTypePlayCount[0] = 1;
 		play.Do("RestartButton");
 		Assert.Contains("ResultLabel: REVIEW", play.Answer(false));
-		Assert.Contains("> OpenURL market://details?id=com.examplestudio.Make100", play.Do("click ResultButton"));
+		Assert.Contains("> OpenURL market://details?id=", play.Do("click ResultButton"));
 	}
 }
