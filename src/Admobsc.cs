@@ -31,6 +31,9 @@ public class Admobsc : MonoBehaviour {
 
 	void Start () {
 	
+		// A copy destroyed in Awake creates no ads of its own.
+		if (m_Instance != this)
+			return;
 		m_bannerView = new BannerView(adUnitID, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Bottom);
 		
 		

@@ -79,7 +79,7 @@ public class TimeUpdate : MonoBehaviour {
 
 	
 				yield return new WaitForSeconds(delayTime);
-				StartCoroutine("countTime",0.01);
+				StartCoroutine("countTime",0.01f);
 				break;
 			case TIME_MODE.TM_ADD:
 
@@ -88,12 +88,12 @@ public class TimeUpdate : MonoBehaviour {
 				// meanwhile.
 				TimeProgress(delayTime * 10f);
 				yield return new WaitForSeconds(delayTime);
-				StartCoroutine("countTime",0.01);
+				StartCoroutine("countTime",0.01f);
 				break;
 			case TIME_MODE.TM_SUB:
 				TimeProgress(delayTime * 10f);
 				yield return new WaitForSeconds(delayTime);
-				StartCoroutine("countTime",0.01);
+				StartCoroutine("countTime",0.01f);
 				break;
 			case TIME_MODE.TM_END:
 				// A failed hell round stops the clock without calling PlayEnd.
@@ -121,7 +121,7 @@ public class TimeUpdate : MonoBehaviour {
 			// On completion the time is set from the snapshot, not the running sum. For example,
 			// prev 20 plus bonus 3 gives 23. At or above max it is clamped to max.
 			if(m_fCurTime >= m_fResultTime) {
-				if(m_fPlayTime >= m_GameMgr.m_fMaxTime) {
+				if(m_fPrevTime + m_fResultTime >= m_GameMgr.m_fMaxTime) {
 					m_fPlayTime = m_GameMgr.m_fMaxTime;
 				}
 				else {
