@@ -49,7 +49,7 @@ public class Admobsc : MonoBehaviour {
 		BannerHide ();
 
 		// 전면 광고 
-		CreateIntersitial ();
+		CreateInterstitial ();
 
 	}
 	
@@ -59,7 +59,7 @@ public class Admobsc : MonoBehaviour {
 	}
 
 	// 전면 광고 
-	private void CreateIntersitial()
+	private void CreateInterstitial()
 	{
 		m_interstitial = new InterstitialAd(adUnitID_FULL);		
 		m_interstitial.LoadAd (m_request);
@@ -90,7 +90,7 @@ public class Admobsc : MonoBehaviour {
 	private void RequestAdvertisement()
 	{
 		m_interstitial.Destroy ();
-		CreateIntersitial ();
+		CreateInterstitial ();
 
 	}
 

@@ -48,7 +48,7 @@ public class Audiosc : MonoBehaviour {
 
 	public void DelayTimeSinglePlaySound(int nClipIndex, float fTime)
 	{
-		StartCoroutine (DelaySingePlay(nClipIndex, fTime));
+		StartCoroutine (DelaySinglePlay(nClipIndex, fTime));
 	}
 
 	public void DelayTimeMultiPlaySound(int[] nClipIndex, float fTime)
@@ -75,7 +75,7 @@ public class Audiosc : MonoBehaviour {
 	}
 
 	//Delay
-	IEnumerator DelaySingePlay(int nClipIndex, float fTime)
+	IEnumerator DelaySinglePlay(int nClipIndex, float fTime)
 	{
 		yield return new WaitForSeconds(fTime);
 

@@ -12,7 +12,7 @@ public class CircleUpdate : MonoBehaviour {
 
     private TweenRotation               m_TweenRot;
 
-    private UISprite                    m_Uispirte;
+    private UISprite                    m_UISprite;
 
     public float                        m_nMaxTime = 8.0f;
 
@@ -30,7 +30,7 @@ public class CircleUpdate : MonoBehaviour {
     void Start () {
         m_TweenPos  = GetComponent<TweenPosition>();
         m_TweenRot  = GetComponent<TweenRotation>();
-        m_Uispirte  = GetComponent<UISprite>();
+        m_UISprite  = GetComponent<UISprite>();
         m_nAlpha    = 255;
         m_bAlpha    = true;
 	}
@@ -54,12 +54,12 @@ public class CircleUpdate : MonoBehaviour {
         // stops on its last alpha.
         if (fTime <= 0.0f)
         {
-            m_Uispirte.fillAmount = 0.0f;
+            m_UISprite.fillAmount = 0.0f;
             return;
         }
 
         // For example, 4 seconds left of 8 gives a fill of 0.5.
-        m_Uispirte.fillAmount = fTime / m_nMaxTime;
+        m_UISprite.fillAmount = fTime / m_nMaxTime;
 
 
         //색상체크
