@@ -64,7 +64,7 @@ public class AwardAchsc : MonoBehaviour {
     {
         CSVAChievList AchievData = CSVDataMgr.Instance.AChievDataList;
 
-        m_strAchName = AchievData.m_listTile[nIndex];
+        m_strAchName = AchievData.m_listTitle[nIndex];
         m_strDescription = AchievData.m_listDes[nIndex];
 
         if (nIndex == 0)

@@ -167,7 +167,7 @@ public class ButtonClicked : MonoBehaviour
 		// Subscribes before showing, and VideoEnd unsubscribes, so repeated presses do not pile up
 		// handlers.
 		VungleManager.OnAdFinishedEvent += VideoEnd;
-		VungleMgr.GetInstance.ShowVideoVangle();
+		VungleMgr.GetInstance.ShowVideoVungle();
 	}
 
 	public void VideoEnd(AdFinishedEventArgs args)

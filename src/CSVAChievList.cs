@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class CSVAChievList : CSVParser 
 {
-	public List<string>	m_listTile;
+	public List<string>	m_listTitle;
 	public List<string>	m_listDes;
 
 	//=================================================================
@@ -14,7 +14,7 @@ public class CSVAChievList : CSVParser
 	//=================================================================
 	public override void Parse(string[] inputData)
 	{
-		m_listTile = new List<string>();
+		m_listTitle = new List<string>();
 		m_listDes = new List<string>();
 		for (int i = 0; i < inputData.Length; i++)
 		{
@@ -23,7 +23,7 @@ public class CSVAChievList : CSVParser
             // and an odd trailing cell is dropped.
             if (nCount % 2 == 0)
             {
-                m_listTile.Add(inputData[i-1]);
+                m_listTitle.Add(inputData[i-1]);
                 m_listDes.Add(inputData[i]);
             }
         }

@@ -8,7 +8,7 @@ public class CSVDataMgr : MonoBehaviour
 	/// The path also serves as the dictionary key for the chosen language.
 	/// </summary>
 	public static string g_strKorFilePath = "CSV/KorAchievment";
-	public static string g_strEndFilePath = "CSV/EngAchievment";
+	public static string g_strEngFilePath = "CSV/EngAchievment";
 	private Dictionary<string, CSVParser> m_dicData;
 	public string m_strLangKey;
 
@@ -58,8 +58,8 @@ public class CSVDataMgr : MonoBehaviour
 		}
 		else
 		{
-			obj.LoadFile(g_strEndFilePath);
-			m_strLangKey = g_strEndFilePath;
+			obj.LoadFile(g_strEngFilePath);
+			m_strLangKey = g_strEngFilePath;
 		}
 		
 		m_dicData.Add(m_strLangKey, obj);

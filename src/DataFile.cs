@@ -16,12 +16,12 @@ public class DataFile : MonoBehaviour {
     // Use this for initialization
     void Awake () {
 
-        SystemLanguage  sFlag = Application.systemLanguage;
+        SystemLanguage  eLanguage = Application.systemLanguage;
 
         m_bKorea = true;
 
         // Korean uses the inline text. Every other language loads Resources/Data/DataEnglish.
-        if (sFlag == SystemLanguage.Korean)
+        if (eLanguage == SystemLanguage.Korean)
         {
             m_strShareDescription = "#Make100!\n 당신의 좌뇌를 자극하는 심플한 퀴즈!\n 지금 다운로드 받고, 당신의 두뇌를 똑똑하게!\n https://play.google.com/store/apps/details?id=com.example.Make100";
         }

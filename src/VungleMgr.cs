@@ -34,7 +34,7 @@ public class VungleMgr : MonoBehaviour {
     /// <summary>
     /// Vungle.init runs in Start, so call this only after that.
     /// </summary>
-    public void ShowVideoVangle()
+    public void ShowVideoVungle()
     {
         Vungle.playAd(false, string.Empty, 6);
     }

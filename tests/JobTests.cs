@@ -21,11 +21,11 @@ public class JobTests
 			Assert.True(nTop > 0 && nTop < alpha.Length - 1, logo + " rises, then falls");
 		}
 		Assert.EndsWith("panels: StartPanel\nsound: music 1, button sound_on, effects 1\n> sound GameMgr: plays MainMusic (volume 1)\n", play.Launch);
-		Assert.Equal("Conte", CSVDataMgr.Instance.AChievDataList.m_listTile[0]);
+		Assert.Equal("Conte", CSVDataMgr.Instance.AChievDataList.m_listTitle[0]);
 		Assert.Equal(12, CSVDataMgr.Instance.AChievDataList.m_listDes.Count);
 
 		Play korean = new Play(SystemLanguage.Korean);
-		Assert.Equal("콩트", CSVDataMgr.Instance.AChievDataList.m_listTile[0]);
+		Assert.Equal("콩트", CSVDataMgr.Instance.AChievDataList.m_listTitle[0]);
 		Assert.Equal(12, CSVDataMgr.Instance.AChievDataList.m_listDes.Count);
 		Assert.Contains("당신의 좌뇌를 자극하는 심플한 퀴즈!", korean.Do("SharingButton"));
 	}

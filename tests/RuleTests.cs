@@ -94,7 +94,7 @@ public class RuleTests
 	{
 		CSVAChievList list = new CSVAChievList();
 		list.Parse(new[] { "a", "b", "c" });
-		Assert.Equal(new List<string> { "a" }, list.m_listTile);
+		Assert.Equal(new List<string> { "a" }, list.m_listTitle);
 		Assert.Equal(new List<string> { "b" }, list.m_listDes);
 	}
 
