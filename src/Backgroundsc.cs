@@ -35,7 +35,7 @@ public class Backgroundsc : MonoBehaviour
 			{
 				m_listLogo[m_nCount].SetActive(false);
 				m_nCount++;
-				m_Sprite.color = new Color32 ((byte)255, (byte)255, (byte)255, (byte)255);
+				m_Sprite.color = new Color32 (255, 255, 255, 255);
 				Invoke("LogoStart", m_fDelayTime);
 			}
 		}

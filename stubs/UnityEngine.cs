@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (namespace UnityEngine), not the engine: the objects, components,
 // messages, coroutines, frame loop and scene loading that the game's scripts call, with the Unity
-// behaviour that they rely on (shared/design.md). Engine is the part that the host drives.
+// behaviour that they rely on. Engine is the part that the host drives.
 using System;
 using System.Collections;
 using System.Collections.Generic;

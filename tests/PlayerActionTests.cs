@@ -5,8 +5,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of shared/design.md, from the start and typed commands.</summary>
-public class JobTests
+/// <summary>One test for each thing the player does, from the start and typed commands.</summary>
+public class PlayerActionTests
 {
 	[Fact]
 	public void Launch_FadesLogosInTurnThenShowsStartScreenInSystemLanguage()
